@@ -15,8 +15,8 @@ namespace UnityEngine
             public int frame;
         }
 
-        // Scene names in build order; the first is active until a load.
-        public static string[] scenes = { "Scene" };
+        // Scene names in build order, given by Reset; the first is active until a load.
+        internal static string[] scenes = { "Scene" };
         internal static string activeScene = scenes[0], loadingScene;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Object> doomed = new List<Object>();
@@ -26,6 +26,7 @@ namespace UnityEngine
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         static int frame;
 
+        // Empties the world and makes the first of the scene names active.
         public static void Reset(params string[] sceneNames)
         {
             scenes = sceneNames.Length > 0 ? sceneNames : new[] { "Scene" };
@@ -36,6 +37,8 @@ namespace UnityEngine
             touching.Clear();
             axes.Clear();
             held.Clear();
+            down.Clear();
+            up.Clear();
         }
 
         // A key or mouse button goes down on the next frame and stays held until Release.
