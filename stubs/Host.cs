@@ -130,17 +130,19 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                     if (colliders[i].Overlaps(colliders[j])) now.Add((colliders[i], colliders[j]));
 
-            foreach (var (a, b) in now.Where(p => !touching.Contains(p) && !touching.Contains((p.Item2, p.Item1))))
+            // Colliders keep their order in the list, so a pair is always found the same way round.
+            foreach (var (a, b) in now.Except(touching))
             {
+                Rigidbody bodyA = a.GetComponent<Rigidbody>(), bodyB = b.GetComponent<Rigidbody>();
                 if (a.isTrigger || b.isTrigger) Exchange("OnTriggerEnter", a, b);
-                else if (a.GetComponent<Rigidbody>() || b.GetComponent<Rigidbody>())
+                else if (bodyA || bodyB)
                 {
-                    var velocity = (a.GetComponent<Rigidbody>()?.velocity ?? Vector3.zero) - (b.GetComponent<Rigidbody>()?.velocity ?? Vector3.zero);
+                    var velocity = (bodyA?.velocity ?? Vector3.zero) - (bodyB?.velocity ?? Vector3.zero);
                     Send(a, "OnCollisionEnter", new Collision { relativeVelocity = velocity });
                     Send(b, "OnCollisionEnter", new Collision { relativeVelocity = velocity });
                 }
             }
-            foreach (var (a, b) in touching.Where(p => !now.Contains(p) && !now.Contains((p.Item2, p.Item1))))
+            foreach (var (a, b) in touching.Except(now))
                 if ((a.isTrigger || b.isTrigger) && colliders.Contains(a) && colliders.Contains(b)) Exchange("OnTriggerExit", a, b);
             touching = now;
         }

@@ -57,8 +57,9 @@ namespace UnityEngine
         // Awake runs on the first activation of a component added while inactive.
         public void SetActive(bool value)
         {
+            bool wasActive = active;
             active = value;
-            Host.Awaken();
+            if (value && !wasActive) Host.Awaken();
         }
 
         public T AddComponent<T>() where T : Component, new()
