@@ -24,6 +24,9 @@ public class Interaction : MonoBehaviour
 
     GameObject hitObject;
     private bool objectInteracting;
+    // Where the inspected object lay before it was picked.
+    Vector3 previousPosition;
+    Quaternion previousRotation;
 
     Volume volume;
     DepthOfField dof;
@@ -50,6 +53,12 @@ public class Interaction : MonoBehaviour
             {
                 objectInteracting = true;
                 Debug.Log("Interacting With Object");
+                // A click on the object already picked keeps the place it was first taken from.
+                if (hitObject != hit.transform.gameObject)
+                {
+                    previousPosition = hit.transform.position;
+                    previousRotation = hit.transform.rotation;
+                }
                 hitObject = hit.transform.gameObject;
                 dof.focalLength.value = 32f;
 
@@ -60,7 +69,7 @@ public class Interaction : MonoBehaviour
             interactIMG.gameObject.SetActive(false);
         }
 
-        // E ends inspection; the object then eases back toward previousTransform.
+        // E ends inspection; the object then eases back to where it lay.
         if (objectInteracting && Input.GetKeyDown(KeyCode.E))
         {
             objectInteracting = false;
@@ -103,17 +112,17 @@ public class Interaction : MonoBehaviour
             GetComponent<MouseLook>().enabled = true;
             crosshair.SetActive(true);
 
-            // hitObject is kept after release, so it is pulled toward previousTransform every
-            // frame; every object returns to that one shared transform.
+            // hitObject is kept after release, so it is pulled toward its own previous place every
+            // frame.
             if (hitObject != null)
             {
                 //smoothly return the object back to its previous position and rotation
-                Vector3 newPos = previousTransform.position;
+                Vector3 newPos = previousPosition;
                 // Same per-frame fraction as above, for position and rotation.
                 Vector3 smoothPos = Vector3.Lerp(hitObject.transform.position, newPos, smoothSpeed);
                 hitObject.transform.position = smoothPos;
 
-                Quaternion newRotation = previousTransform.rotation;
+                Quaternion newRotation = previousRotation;
                 Quaternion smoothRotation = Quaternion.Lerp(hitObject.transform.rotation, newRotation, smoothSpeed);
                 hitObject.transform.rotation = smoothRotation;
             }

@@ -96,8 +96,9 @@ public class PlayerTests : SceneTest
         inspect.interactIMG = Make<Image>("Interact");
         inspect.interactPos = Make("InteractPos", new Vector3(0, 1.7f, 0.5f)).transform;
         inspect.interactPos.parent = cam.transform;
-        inspect.previousTransform = Make("Shelf", new Vector3(0, 1.7f, 0.9f)).transform;
+        inspect.previousTransform = Make("Shelf", new Vector3(1, 1.7f, 0.9f)).transform;
         var note = Box("Note", new Vector3(0, 1.7f, 0.9f), 0.2f, 9).transform;
+        var lay = note.position;
         Host.Step();
         Assert.True(inspect.interactIMG.gameObject.activeSelf);
 
@@ -111,12 +112,14 @@ public class PlayerTests : SceneTest
         Steps(0.5f);
         Assert.True(Angle(note.forward, Vector3.forward) > 5);
         Assert.Equal(0, cam.transform.forward.x, 3);
+        // A second click while inspecting must not take the inspect position for the note's own.
+        Tap(KeyCode.Mouse0);
 
         Tap(KeyCode.E);
         Host.axes["Mouse X"] = 0;
         Assert.Equal(1, dof.focalLength.value);
         Steps(1);
-        Assert.Equal(0, Vector3.Distance(note.position, inspect.previousTransform.position), 2);
+        Assert.Equal(0, Vector3.Distance(note.position, lay), 2);
         Assert.Equal(0, Angle(note.forward, Vector3.forward), 1);
         Assert.True(player.GetComponent<CharacterController>().enabled && player.GetComponent<PlayerMovementCC>().enabled);
         Assert.True(cam.GetComponent<MouseLook>().enabled && inspect.crosshair.activeSelf);
