@@ -33,6 +33,8 @@ public class GrabWatch : MonoBehaviour
                 goIntoCarInteracting.SetActive(true);
                 playerSpeech.clip = speechClip;
                 playerSpeech.Play();
+                // Hide the prompt now: once this object is gone nothing else does.
+                grabIMG.gameObject.SetActive(false);
                 // Destroy takes effect at the end of the frame, so the lines below still run.
                 Destroy(gameObject);
                 // The speech object is only destroyed while it still exists.
