@@ -42,11 +42,11 @@ public class PlayerLooksAtITPBonnie : MonoBehaviour
             playerAni.SetBool("isCrouching", false);
             playerAni.SetBool("isFalling", false);
 
-            StartCoroutine(ToBeContinued());
-
-            // The flag keeps the clip from restarting every frame while inSight stays true.
+            // The flag keeps the clip from restarting, and scene 9 from being loaded again, every
+            // frame while inSight stays true.
             if (!playSoundOnce)
             {
+                StartCoroutine(ToBeContinued());
                 intenseAudio.clip = intenseSound;
                 intenseAudio.Play();
                 playSoundOnce = true;
