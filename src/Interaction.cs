@@ -18,6 +18,7 @@ public class Interaction : MonoBehaviour
     public Transform interactPos;
     public GameObject player;
     public GameObject crosshair;
+    // Still assigned in the scenes, but no longer read: objects return to their own place.
     public Transform previousTransform;
 
     public Image interactIMG;
