@@ -6,7 +6,7 @@ public class ITPBJumpscare : MonoBehaviour
     RaycastHit hit;
     public Transform mainCam;
     private bool ActivateJumpscare;
-    private bool JumpscareTrigggered;
+    private bool JumpscareTriggered;
     public PlayableDirector jumpscareTimeline;
 
     private void OnTriggerEnter(Collider other)
@@ -28,10 +28,10 @@ public class ITPBJumpscare : MonoBehaviour
             {
                 // Entering the trigger arms the jumpscare and nothing disarms it; the flag makes
                 // the timeline play once.
-                if(!JumpscareTrigggered)
+                if(!JumpscareTriggered)
                 {
                     jumpscareTimeline.Play();
-                    JumpscareTrigggered = true;
+                    JumpscareTriggered = true;
                 }
             }
         }
