@@ -12,7 +12,7 @@ public class Attention : MonoBehaviour
     public AudioClip ConversationBetweenOswaldChipMike;
     bool hasPlayedConversation = false;
     public bool conversationDone = false;
-    bool attentionexcecuted = false;
+    bool attentionExecuted = false;
     // Start is called before the first frame update
     void Start()
     {
@@ -25,10 +25,10 @@ public class Attention : MonoBehaviour
     {
 
         // The flag makes this fire only once, even if the player stays in range.
-        if (Vector3.Distance(transform.position, Mike.position) <= attentionDistance && conversationDone == false&& attentionexcecuted == false)
+        if (Vector3.Distance(transform.position, Mike.position) <= attentionDistance && conversationDone == false&& attentionExecuted == false)
         {
             
-            attentionexcecuted = true;
+            attentionExecuted = true;
             Debug.Log("attention excetuted");
             // The animation flags are cleared so a walk or run pose does not keep playing while
             // the player is frozen.
