@@ -116,7 +116,7 @@ public class MouseLook : MonoBehaviour
         {
             // R eases the held object 30% per frame toward world-aligned rotation while the
             // velocity above keeps it following.
-            Quaternion finalRotation = Quaternion.Euler(0, 0, 0);
+            Quaternion finalRotation = Quaternion.identity;
             Quaternion rotationSmooth = Quaternion.Lerp(grabbedOBJ.transform.rotation, finalRotation, 0.3f);
             grabbedOBJ.transform.rotation = rotationSmooth;
         }
